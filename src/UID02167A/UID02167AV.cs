@@ -439,9 +439,9 @@ namespace Ixlelin.UserPanel {
                 AComponent l;
                 if (ctx.getValue("CDF_TP_CODE") == "D") {
                     l = new WebDateBox();
-                } else if (ctx.getValue("CDF_CODE") == "L") {
+                } else if (ctx.getValue("CDF_TP_CODE") == "L") {
                     l = new WebCheckBox();
-                } else if (ctx.getValue("CDF_CODE") == "N") {
+                } else if (ctx.getValue("CDF_TP_CODE") == "N") {
                     l = new WebFloatBox();
                 } else {
                     l = new WebTextBox();
@@ -570,6 +570,7 @@ namespace Ixlelin.UserPanel {
 
             objWebPanels.setValue("UID02167A", "view_status", _WebCellsPanel.VIEW_STATUS);
             objWebPanels["UID02167A", "stage"] = ZZVIEW_STAGEU_CODE;
+            objWebPanels["UID02167A", "XITEM_NO"] = _UID02167AEntity.ITEM_NO;
             dbToolbar btns = new dbToolbar();
             btns.BTNS_CODE = "UPDATE;";
             btns.UID_CODE = UID_CODE;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using System.Globalization;
+using System.Web;
 
 namespace Ixlelin.Framework.Util
 {
@@ -36,9 +38,28 @@ namespace Ixlelin.Framework.Util
             get { return _Values.Count; }
         }
 
-        internal Dictionary<string, string> Values
+        /// <summary>
+        /// The values as name=value pairs joined by &amp;, both URL-encoded.
+        /// </summary>
+        internal string Encode()
         {
-            get { return _Values; }
+            List<string> pairs = new List<string>();
+            foreach (KeyValuePair<string, string> pair in _Values)
+            {
+                pairs.Add(HttpUtility.UrlEncode(pair.Key) + "=" + HttpUtility.UrlEncode(pair.Value));
+            }
+            return string.Join("&", pairs);
+        }
+
+        internal static VContexts Decode(string text)
+        {
+            VContexts values = new VContexts();
+            NameValueCollection pairs = HttpUtility.ParseQueryString(text ?? "");
+            foreach (string name in pairs.AllKeys)
+            {
+                values[name] = pairs[name];
+            }
+            return values;
         }
 
         public string getValue(string name)
