@@ -1,5 +1,5 @@
 using System;
-using System.Configuration;
+using System.Web.Configuration;
 using System.IO;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -10,7 +10,7 @@ using Xunit;
 namespace Ixlelin.Tests
 {
     /// <summary>
-    /// A fresh database made from db/schema.sql in a new DataDirectory, named by the appSetting DbName as on the site.
+    /// A fresh database made from db/schema.sql in a new DataDirectory, named by the site's Web.config (copied beside the tests).
     /// </summary>
     public static class TestDb
     {
@@ -19,8 +19,10 @@ namespace Ixlelin.Tests
             string dir = Path.Combine(Path.GetTempPath(), "ixlelin-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
             Sql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")));
-            return ConfigurationManager.AppSettings["DbName"];
+            return WebConfigurationManager.AppSettings["DbName"];
         }
 
         /// <summary>
@@ -28,7 +30,7 @@ namespace Ixlelin.Tests
         /// </summary>
         public static string Sql(string sql)
         {
-            string file = Path.Combine((string)AppDomain.CurrentDomain.GetData("DataDirectory"), ConfigurationManager.AppSettings["DbName"] + ".db");
+            string file = Path.Combine((string)AppDomain.CurrentDomain.GetData("DataDirectory"), WebConfigurationManager.AppSettings["DbName"] + ".db");
             using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
             {
                 connection.Open();

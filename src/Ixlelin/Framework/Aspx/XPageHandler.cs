@@ -19,10 +19,10 @@ namespace Ixlelin.Framework.Aspx
 
         public void ProcessRequest(HttpContext context)
         {
-            Type type = typeof(XPageHandler).Assembly.GetType("Ixlelin.UserPanel." + Path.GetFileNameWithoutExtension(context.Request.FilePath) + "UI");
+            Type type = typeof(XPageHandler).Assembly.GetType("Ixlelin.UserPanel." + Path.GetFileNameWithoutExtension(context.Request.Url.AbsolutePath) + "UI");
             if (type == null)
             {
-                throw new HttpException(404, context.Request.FilePath);
+                throw new HttpException(404, context.Request.Url.AbsolutePath);
             }
             BaseAction action = (BaseAction)Activator.CreateInstance(type);
             action.OnInit(context);
