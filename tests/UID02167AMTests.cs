@@ -175,7 +175,7 @@ namespace Ixlelin.Tests
         [Fact]
         public void SearchReturnsTheSelectedRowsWithTheirKeys()
         {
-            Seed("A1", "A2", "B1");
+            Seed("A1", "A2", "B1", "C01", "C02", "C03", "C04", "C05", "C06", "C07", "C08", "C09", "C10");
             XEventArgs args = new XEventArgs();
             args.Top = 10;
             args.Data["T1"] = "PARTBLM.ITEM_NO";
@@ -187,6 +187,9 @@ namespace Ixlelin.Tests
             Assert.Equal(2, found.Wxf.Rows.Count);
             Assert.Equal("name A2", found.Wxf.Rows[1]["ITEM_NAME01"]);
             Assert.Equal(Item("A2").PK_DATA, found.Wxf.Rows[1]["PK_DATA"]);
+            args.Top = 20;
+            args.Data["V1"] = "";
+            Assert.Equal(13, Logic("ADMIN").Search(args, new UID02167AE()).Wxf.Rows.Count);
             Assert.Equal("UID02167A:NotAccessRight", Codes(Logic("NOBODY").Search(args, new UID02167AE())));
         }
     }

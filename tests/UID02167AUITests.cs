@@ -91,6 +91,11 @@ namespace Ixlelin.Tests
             page = Post(page, "UPDATE", "VIEW", "Txt_PARTBLM_MIN_STK=7.5", "Txt_PARTBLM_ABC_CLASS_CODE=A");
             Assert.Equal("P02|VIEW", Item(page));
             Assert.Equal("7.5|A", TestDb.Sql("SELECT MIN_STK || '|' || ABC_CLASS_CODE FROM PARTBLM WHERE ITEM_NO = 'P02'"));
+            TestDb.Sql("CREATE TRIGGER LOCKED BEFORE UPDATE ON PARTBLM BEGIN SELECT RAISE(ABORT, 'item is locked'); END");
+            string failed = Post(Post(page, "RETRIEVE", "UPDATE"), "UPDATE", "VIEW", "Txt_PARTBLM_MIN_STK=9");
+            Assert.Equal("P02|UPDATE", Item(failed));
+            Assert.Contains("item is locked", failed);
+            TestDb.Sql("DROP TRIGGER LOCKED");
             page = Post(page, "DELETE", "VIEW");
             Assert.Equal("P03|VIEW", Item(page));
             Assert.Equal("0", TestDb.Sql("SELECT COUNT(*) FROM PARTBLM WHERE ITEM_NO = 'P02'"));
@@ -109,6 +114,8 @@ namespace Ixlelin.Tests
             Assert.Equal("P08|VIEW", Item(page));
             Assert.Equal("nut", Value(page, "Txt_Quick_Data"));
             Assert.Equal("P07", Grid(page));
+            TestDb.Sql("INSERT INTO ZZTAB VALUES ('UID02167A', 2, 'UID02167B', 'Prices')");
+            Assert.Contains("onclick=\"document.forms[0].action = 'UID02167B.aspx'; ZZEvent('RETRIEVE;ACTIVETAB', ZZStatus()); return false\">Prices</a>", Open("DEMO"));
         }
 
         [Fact]
@@ -137,6 +144,10 @@ namespace Ixlelin.Tests
             Assert.Contains("ABC 等級 <select name=\"Txt_PARTBLM_ABC_CLASS_CODE\"><option value=\"A\" selected>A</option></select>", page);
             Assert.Contains("安全代碼一 <span>HQ</span>", page);
             Assert.DoesNotContain("安全代碼一", Open("GUEST01"));
+            TestDb.Sql("INSERT INTO ZZBTNS VALUES ('UID02167A_FUNS', 'FUNS', 1, 'COPY', 'Copy', 'COPY', 'VIEW', 'VIEW'), ('ADVANCE', 'PRINT', 1, 'LIST', 'List', 'PRINT;LIST', 'VIEW', 'VIEW')");
+            page = Open("DEMO");
+            Assert.Contains("value=\"Copy\" onclick=\"ZZEvent('COPY', 'VIEW')\"", page);
+            Assert.Contains("value=\"List\" onclick=\"ZZEvent('PRINT;LIST', 'VIEW')\"", page);
         }
 
         [Fact]

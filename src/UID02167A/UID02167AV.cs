@@ -587,6 +587,7 @@ namespace Ixlelin.UserPanel {
             fun.DATA_STATUS_CODE = _UID02167AEntity.DATA_STATUS_CODE;
             fun.Process();
             if (fun.BTNS != null) {
+                objWebBTNS.Buttons.AddRange(fun.BTNS);
             }
 
             ZZBTNS printfun = new ZZBTNS();
@@ -599,6 +600,7 @@ namespace Ixlelin.UserPanel {
             printfun.DATA_STATUS_CODE = _UID02167AEntity.DATA_STATUS_CODE;
             printfun.Process();
             if (printfun.BTNS != null) {
+                objWebBTNS.Buttons.AddRange(printfun.BTNS);
             }
 
             oWindow.AddToolBar(objWebBTNS);

@@ -46,7 +46,7 @@ namespace Ixlelin.Framework.UI
             writer.Write("<div>");
             foreach (VContexts tab in _Tabs)
             {
-                writer.Write("<a href=\"#\" onclick=\"ZZEvent('RETRIEVE;ACTIVETAB', ZZStatus()); return false\">" + HttpUtility.HtmlEncode(tab["CAPTION"]) + "</a> ");
+                writer.Write("<a href=\"#\" onclick=\"document.forms[0].action = '" + tab["TAB_UID_CODE"] + ".aspx'; ZZEvent('RETRIEVE;ACTIVETAB', ZZStatus()); return false\">" + HttpUtility.HtmlEncode(tab["CAPTION"]) + "</a> ");
             }
             writer.Write("</div>");
         }

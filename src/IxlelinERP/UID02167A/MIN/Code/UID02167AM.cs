@@ -83,6 +83,7 @@ namespace Ixlelin.UserPanel
                 _DataPermission.TABLE_NAME = "HANDTBM";
                 _DataPermission.AccessCondition(objCondition);
                 objEntityContainer = Trans.RetrieveEntitys(objRetrieveEntity);
+                _DataPermission.TABLE_NAME = "PARTBLM";
                 if (objEntityContainer.Count == 0)
                 {
                     _Entity.Exceptions.Add(new LogisticException("HAND_CODE", "DataNotFd", _Entity.HAND_CODE));
@@ -164,7 +165,7 @@ namespace Ixlelin.UserPanel
 		                _ZZQLite.Make();
 		                QueryRows _QueryRows = new QueryRows(Trans);
 		        		_QueryRows.CommandText = _ZZQLite.SQLStatement;
-		                _QueryRows.Top = 10;
+		                _QueryRows.Top = cZZSQLStatement.Restrict;
 		        		_QueryRows.Open();
 		                Wxf p = new Wxf();
 		                p.XDeclareStart();

@@ -290,6 +290,8 @@ namespace Ixlelin.UserPanel
 			}
 			catch (Exception ex) 
 			{
+				_UID02167AV.Exceptions.Add(new LogisticException("UID02167A", "SystemError", ex.Message));
+
 				ZZTrace.Error(ZFILE_NAME, ex);
 				try 
 				{
