@@ -17,7 +17,7 @@ namespace Ixlelin.UserPanel {
         private const string ZFILE_NAME = "UID02167AV";
         private const string IXLELIN_EDITION = "MIN";
         // 物料主檔
-        private Ixlelin.Framework.UI.XForm oXForm;
+        private XForm oXForm;
         private StreamContext Trans;
 
         #region 宣告元件及變數
@@ -44,7 +44,7 @@ namespace Ixlelin.UserPanel {
         private WebCaption objPARTBLM_USTAGE_CODE = new WebCaption();
         private WebHideBox objDATA_VFS_UXDIR_CODE = new WebHideBox();
         private WebCaption objPARTBLM_XUID_CODE = new WebCaption();
-        private System.Collections.Generic.List<AComponent> _ZZCDFElect = new System.Collections.Generic.List<AComponent>();
+        private List<AComponent> _ZZCDFElect = new List<AComponent>();
 
         public List<LogisticException> Exceptions = new List<LogisticException>();
         private string _ATVT_CODE = "";
@@ -217,7 +217,7 @@ namespace Ixlelin.UserPanel {
             docs.Trans = Trans;
 
 
-            oXForm = new Ixlelin.Framework.UI.XForm();
+            oXForm = new XForm();
             oXForm.UID_CODE = UID_CODE;
             oXForm.DbName = DbName;
             // 物料編號

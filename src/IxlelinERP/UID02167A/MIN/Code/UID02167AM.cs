@@ -148,7 +148,7 @@ namespace Ixlelin.UserPanel
 		//Search原件功能
 		public UID02167AE Search (XEventArgs objEventArgs, UID02167AE _Entity)         {
 		                if (!_DocsPermission.AccessRight("UID02167A", ZZLOGON_ID, "ACCESS"))             {
-		                    _Entity.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02167A", "NotAccessRight", ""));
+		                    _Entity.Exceptions.Add(new LogisticException("UID02167A", "NotAccessRight", ""));
 		                    return _Entity;
 		                }
 		                
@@ -201,7 +201,7 @@ namespace Ixlelin.UserPanel
 							               {
 								               _PK_DATA = _PK_DATA + "|";
 							               }
-                                      _PK_DATA = _PK_DATA + Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(_AttributeMapping.ColumnName + "=" + _Value);
+                                      _PK_DATA = _PK_DATA + ZZGeneral.Base64Encoder(_AttributeMapping.ColumnName + "=" + _Value);
 		                        }
 		                        
 		                      j++;
@@ -219,7 +219,7 @@ namespace Ixlelin.UserPanel
 		 {
 		        if (!_DocsPermission.AccessRight("UID02167A", ZZLOGON_ID, "ACCESS"))
 		            {
-		                _Entity.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02167A", "NotAccessRight", ""));
+		                _Entity.Exceptions.Add(new LogisticException("UID02167A", "NotAccessRight", ""));
                         return _Entity;        
 		            }                   
                     CriteriaRetrieve _CriteriaRetrieve = new CriteriaRetrieve(typeof(PARTBLMEntity));
@@ -378,7 +378,7 @@ namespace Ixlelin.UserPanel
 			{
 			    if (!_DocsPermission.AccessRight("UID02167A", ZZLOGON_ID, "ADDNEW"))
 			    {
-			        _Entity.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02167A", "NotAddnewRight", ""));
+			        _Entity.Exceptions.Add(new LogisticException("UID02167A", "NotAddnewRight", ""));
 			        return _Entity;
 			    }
 			
@@ -453,7 +453,7 @@ namespace Ixlelin.UserPanel
 			{
 			    if (!_DocsPermission.AccessRight("UID02167A", ZZLOGON_ID, "UPDATE"))
 			    {
-			        _Entity.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02167A", "NotUpdateRight", ""));
+			        _Entity.Exceptions.Add(new LogisticException("UID02167A", "NotUpdateRight", ""));
 			        return _Entity;
 			    }
 			
@@ -533,7 +533,7 @@ namespace Ixlelin.UserPanel
 			{
 			    if (!_DocsPermission.AccessRight("UID02167A", ZZLOGON_ID, "DELETE"))
 			    {
-			        _Entity.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02167A", "NotDeleteRight", ""));
+			        _Entity.Exceptions.Add(new LogisticException("UID02167A", "NotDeleteRight", ""));
 			        return _Entity;
 			    }
 			
@@ -543,7 +543,7 @@ namespace Ixlelin.UserPanel
 			        _Entity.Exceptions.Add(new LogisticException ("ITEM_NO","DataMiss", ""));
 			        return _Entity;
 			    }   
-			    objRetrieveEntity = new CriteriaRetrieve ((typeof(PARTBLMEntity)));
+			    objRetrieveEntity = new CriteriaRetrieve (typeof(PARTBLMEntity));
 			    objCondition = objRetrieveEntity.NewCondition();
 			
 			    objCondition.Equals("ITEM_NO",_Entity.ITEM_NO);

@@ -12,7 +12,7 @@ using Ixlelin.Framework.Util;
 
 namespace Ixlelin.UserPanel
 {
-	public class UID02167AUI : Ixlelin.Framework.Business.BaseAction
+	public class UID02167AUI : BaseAction
 	{
 		private const string ZFILE_NAME = "UID02167AC";
 		private const string IXLELIN_EDITION = "MIN";
@@ -20,10 +20,10 @@ namespace Ixlelin.UserPanel
 		private XEventArgs _XEventArgs = new XEventArgs();
 		private UID02167AM _UID02167AM = new UID02167AM();
 
-		private Ixlelin.Framework.UI.WebLookup objWebLookup = new Ixlelin.Framework.UI.WebLookup();
-		private Ixlelin.Framework.UI.WebOption objWebOption = new Ixlelin.Framework.UI.WebOption();
-		private Ixlelin.Framework.UI.WebCellsPanel oWebWxfPanel = new Ixlelin.Framework.UI.WebCellsPanel();
-		private Ixlelin.Framework.ZZCaptions _Captions = new ZZCaptions();
+		private WebLookup objWebLookup = new WebLookup();
+		private WebOption objWebOption = new WebOption();
+		private WebCellsPanel oWebWxfPanel = new WebCellsPanel();
+		private ZZCaptions _Captions = new ZZCaptions();
 
 		
 		private UID02167AV _UID02167AV = new UID02167AV();
@@ -214,7 +214,7 @@ namespace Ixlelin.UserPanel
 
 				_UID02167AV.Entity = retrieved;
 				_UID02167AV.ZZVIEW_STATUS_CODE = _UID02167AV.ZZEventStatus;
-				_UID02167AV.ZZVIEW_STAGEU_CODE = _UID02167AV.ZZEventStage; ;
+				_UID02167AV.ZZVIEW_STAGEU_CODE = _UID02167AV.ZZEventStage;
 			}
 
 			_UID02167AV.Exceptions = retrieved.Exceptions;
@@ -306,11 +306,10 @@ namespace Ixlelin.UserPanel
 			}
 		}
 
-		public override void OnInit(System.Web.HttpContext objHttpContext)
+		public override void OnInit(HttpContext objHttpContext)
 		{
 			_UID02167AV.OnInit(objHttpContext);
 
-			DbName = _UID02167AV.DbName;
 			DbName = _UID02167AV.DbName;
 			ZZEventArgs = _UID02167AV.ZZEventArgs;
 			ZZVIEW_STATUS_CODE = _UID02167AV.ZZVIEW_STATUS_CODE;
@@ -319,7 +318,7 @@ namespace Ixlelin.UserPanel
 			_UID02167AV.setValue();
 		}
 
-		public override void Render(System.Web.UI.HtmlTextWriter objTextWriter)
+		public override void Render(HtmlTextWriter objTextWriter)
 		{
 			_UID02167AV.getValue();
 			
