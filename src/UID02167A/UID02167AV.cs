@@ -536,9 +536,8 @@ namespace Ixlelin.UserPanel {
             objPARTBLM_XUID_CODE.NEW_LINE = true;
             objPARTBLM_XUID_CODE.Name = "Txt_PARTBLM_XUID_CODE";
             objPARTBLM_XUID_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
-            objPARTBLM_XUID_CODE.Text = "UID02167A";
+            objPARTBLM_XUID_CODE.Text = UID_CODE;
             oXForm.AuthObject(objPARTBLM_XUID_CODE);
-            _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
             #endregion
             // 取得必要欄位
             depend.Process();
@@ -568,9 +567,9 @@ namespace Ixlelin.UserPanel {
 
         public void Render(System.Web.UI.HtmlTextWriter objTextWriter) {
 
-            objWebPanels.setValue("UID02167A", "view_status", _WebCellsPanel.VIEW_STATUS);
-            objWebPanels["UID02167A", "stage"] = ZZVIEW_STAGEU_CODE;
-            objWebPanels["UID02167A", "XITEM_NO"] = _UID02167AEntity.ITEM_NO;
+            objWebPanels.setValue(UID_CODE, "view_status", _WebCellsPanel.VIEW_STATUS);
+            objWebPanels[UID_CODE, "stage"] = ZZVIEW_STAGEU_CODE;
+            objWebPanels[UID_CODE, "XITEM_NO"] = _UID02167AEntity.ITEM_NO;
             dbToolbar btns = new dbToolbar();
             btns.BTNS_CODE = "UPDATE;";
             btns.UID_CODE = UID_CODE;
@@ -648,7 +647,7 @@ namespace Ixlelin.UserPanel {
             #endregion
 
             oWindow.WindowsStatus = _STATUS_DATA;
-            oWindow.UID_CODE = "UID02167A";
+            oWindow.UID_CODE = UID_CODE;
             oWindow.Template = "";
             oWindow.Trans = Trans;
             oWindow.Exceptions = Exceptions;

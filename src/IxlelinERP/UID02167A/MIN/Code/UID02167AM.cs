@@ -169,13 +169,10 @@ namespace Ixlelin.UserPanel
 		        		_QueryRows.Open();
 		                Wxf p = new Wxf();
 		                p.XDeclareStart();
-		                AttributeMapping _AttributeMapping;
 		                ZZCOLUMN _ZZCOLUMN = new ZZCOLUMN();
 			           _ZZCOLUMN.Trans =  Trans;
 		                foreach (AttributeMapping cAttributeMapping in _ZZQLite.AttributeMappings)         {
-			               
-			                _AttributeMapping = cAttributeMapping;
-			                p.XDeclare (_AttributeMapping);
+			                p.XDeclare (cAttributeMapping);
 		                }
 		                p.XDeclareFinal();         
 			            string _PK_DATA;
@@ -189,11 +186,10 @@ namespace Ixlelin.UserPanel
 
 		                    foreach (AttributeMapping cAttributeMapping in _ZZQLite.AttributeMappings)
 		                    {
-		                    	 _AttributeMapping = cAttributeMapping;
 		                         _Value = _QueryRows[j];
-		                         p[_AttributeMapping.Name] = _Value;
+		                         p[cAttributeMapping.Name] = _Value;
 		
-                                _ZZCOLUMN.getDefault(_AttributeMapping.TableName,_AttributeMapping.ColumnName);
+                                _ZZCOLUMN.getDefault(cAttributeMapping.TableName,cAttributeMapping.ColumnName);
                                 
                                 if (_ZZCOLUMN.PK_COLUMN_BIT)
 		                        {					
@@ -201,7 +197,7 @@ namespace Ixlelin.UserPanel
 							               {
 								               _PK_DATA = _PK_DATA + "|";
 							               }
-                                      _PK_DATA = _PK_DATA + ZZGeneral.Base64Encoder(_AttributeMapping.ColumnName + "=" + _Value);
+                                      _PK_DATA = _PK_DATA + ZZGeneral.Base64Encoder(cAttributeMapping.ColumnName + "=" + _Value);
 		                        }
 		                        
 		                      j++;
