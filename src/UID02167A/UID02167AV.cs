@@ -212,9 +212,9 @@ namespace Ixlelin.UserPanel {
             XDepend depend = new XDepend();
             depend.UID_CODE = UID_CODE;
             depend.Trans = Trans;
-            ZZCDF docs = new ZZCDF();
-            docs.UID_CODE = UID_CODE;
-            docs.Trans = Trans;
+            ZZCDF customFields = new ZZCDF();
+            customFields.UID_CODE = UID_CODE;
+            customFields.Trans = Trans;
 
 
             oXForm = new XForm();
@@ -434,37 +434,37 @@ namespace Ixlelin.UserPanel {
             objPARTBLM_HAND_CODE.UGET_CODE = "HAND_CODE";
 
             // 取得客製欄位設計
-            docs.Process();
-            foreach (VContexts ctx in docs.ZZCDFS) {
-                AComponent l;
+            customFields.Process();
+            foreach (VContexts ctx in customFields.ZZCDFS) {
+                AComponent component;
                 if (ctx.getValue("CDF_TP_CODE") == "D") {
-                    l = new WebDateBox();
+                    component = new WebDateBox();
                 } else if (ctx.getValue("CDF_TP_CODE") == "L") {
-                    l = new WebCheckBox();
+                    component = new WebCheckBox();
                 } else if (ctx.getValue("CDF_TP_CODE") == "N") {
-                    l = new WebFloatBox();
+                    component = new WebFloatBox();
                 } else {
-                    l = new WebTextBox();
+                    component = new WebTextBox();
                 }
-                l.Name = "Txt_CDF_" + ctx.getValue("CDF_CODE");
-                l.Length = ctx.getInteger("CDF_LENGTH");
-                l.Height = 1;
-                l.Decimal_Point = ctx.getInteger("DECIMAL_POINT");
-                l.STATUS_CODE = ctx.getValue("STATUS_CODE");
-                l.Compulsory = !ctx.getBoolean("COLUMN_NULLABLE");
+                component.Name = "Txt_CDF_" + ctx.getValue("CDF_CODE");
+                component.Length = ctx.getInteger("CDF_LENGTH");
+                component.Height = 1;
+                component.Decimal_Point = ctx.getInteger("DECIMAL_POINT");
+                component.STATUS_CODE = ctx.getValue("STATUS_CODE");
+                component.Compulsory = !ctx.getBoolean("COLUMN_NULLABLE");
                 if (ctx.getValue("LABEL_ID") != "") {
-                    l.Caption = _Captions.Caption(UID_CODE, ctx.getValue("LABEL_ID"));
+                    component.Caption = _Captions.Caption(UID_CODE, ctx.getValue("LABEL_ID"));
                 } else {
-                    l.Caption = ctx.getValue("CDF_NAME01");
+                    component.Caption = ctx.getValue("CDF_NAME01");
                 }
-                l.COLSPAN = 1;
-                l.ROWSPAN = 1;
-                l.Index = ctx.getInteger("ORDINAL");
-                l.NEW_LINE = true;
-                l.NEW_CELL = true;
-                l.LINE_REVEAL = false;
-                _ZZCDFElect.Add(l);
-                oXForm.AddObject(l);
+                component.COLSPAN = 1;
+                component.ROWSPAN = 1;
+                component.Index = ctx.getInteger("ORDINAL");
+                component.NEW_LINE = true;
+                component.NEW_CELL = true;
+                component.LINE_REVEAL = false;
+                _ZZCDFElect.Add(component);
+                oXForm.AddObject(component);
             }
 
             #region 權限管理
@@ -618,23 +618,23 @@ namespace Ixlelin.UserPanel {
             if (_WebCellsPanel.USQL_CODE != "") {
                 // Web Option
                 if (_WebOption.Text != "" && _WebLookup.Text != "") {
-                    string f = "";
-                    f += ";PARTBLM.ITEM_NO";
-                    f += ";PARTBLM.ITEM_ABBR_NAME";
-                    f += ";PARTBLM.ITEM_NAME01";
-                    f += ";PARTBLM.ITEM_NAME02";
-                    f += ";PARTBLM.ITEM_ALIAS_NAME";
-                    f += ";PARTBLM.UOM_CODE";
-                    f += ";PARTBLM.PROJ_NO";
-                    f += ";PARTBLM.CLASS_CODE";
-                    f += ";PARTBLM.CAT_CODE";
-                    f += ";PARTBLM.ABC_CLASS_CODE";
-                    f += ";PARTBLM.HAND_CODE";
+                    string lookupColumns = "";
+                    lookupColumns += ";PARTBLM.ITEM_NO";
+                    lookupColumns += ";PARTBLM.ITEM_ABBR_NAME";
+                    lookupColumns += ";PARTBLM.ITEM_NAME01";
+                    lookupColumns += ";PARTBLM.ITEM_NAME02";
+                    lookupColumns += ";PARTBLM.ITEM_ALIAS_NAME";
+                    lookupColumns += ";PARTBLM.UOM_CODE";
+                    lookupColumns += ";PARTBLM.PROJ_NO";
+                    lookupColumns += ";PARTBLM.CLASS_CODE";
+                    lookupColumns += ";PARTBLM.CAT_CODE";
+                    lookupColumns += ";PARTBLM.ABC_CLASS_CODE";
+                    lookupColumns += ";PARTBLM.HAND_CODE";
 
                     ZZTrace.Error(ZFILE_NAME, "lookup_xxxxxx" + _WebOption.Text);
                     if (_WebOption.Text.IndexOf(";") < 0) {
                         if (_WebOption.Text == "ZZLOOKUP_ANY_COLUMN") {
-                            _WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", f, _WebLookup.Text);
+                            _WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", lookupColumns, _WebLookup.Text);
                         } else {
                             _WebCellsPanel.AddXWhereClause("", _WebOption.Text, _WebLookup.Text);
                         }

@@ -167,27 +167,27 @@ namespace Ixlelin.UserPanel
 		        		_QueryRows.CommandText = _ZZQLite.SQLStatement;
 		                _QueryRows.Top = cZZSQLStatement.Restrict;
 		        		_QueryRows.Open();
-		                Wxf p = new Wxf();
-		                p.XDeclareStart();
+		                Wxf _Wxf = new Wxf();
+		                _Wxf.XDeclareStart();
 		                ZZCOLUMN _ZZCOLUMN = new ZZCOLUMN();
 			           _ZZCOLUMN.Trans =  Trans;
 		                foreach (AttributeMapping cAttributeMapping in _ZZQLite.AttributeMappings)         {
-			                p.XDeclare (cAttributeMapping);
+			                _Wxf.XDeclare (cAttributeMapping);
 		                }
-		                p.XDeclareFinal();         
+		                _Wxf.XDeclareFinal();         
 			            string _PK_DATA;
 		                Object _Value;
 			            int j;
 			           
-		                for (; !_QueryRows.EOF; p.PK_DATA = _PK_DATA, p.Update(), _QueryRows.MoveNext())         {
+		                for (; !_QueryRows.EOF; _Wxf.PK_DATA = _PK_DATA, _Wxf.Update(), _QueryRows.MoveNext())         {
 		                	_PK_DATA = "";
-		                    p.AddNew();
+		                    _Wxf.AddNew();
 			              j = 0;
 
 		                    foreach (AttributeMapping cAttributeMapping in _ZZQLite.AttributeMappings)
 		                    {
 		                         _Value = _QueryRows[j];
-		                         p[cAttributeMapping.Name] = _Value;
+		                         _Wxf[cAttributeMapping.Name] = _Value;
 		
                                 _ZZCOLUMN.getDefault(cAttributeMapping.TableName,cAttributeMapping.ColumnName);
                                 
@@ -205,7 +205,7 @@ namespace Ixlelin.UserPanel
 		                }
 		                _QueryRows.Close();
 		                
-		                _Entity.Wxf = p;
+		                _Entity.Wxf = _Wxf;
 		                
 		        return _Entity;
 		            
