@@ -197,27 +197,27 @@ namespace Ixlelin.UserPanel
 
 		public override void OnAddNew() 
 		{
-			UID02167AE retrieved = _UID02167AM.AddNew(_UID02167AV.Entity);
+			UID02167AE added = _UID02167AM.AddNew(_UID02167AV.Entity);
 
-			ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + retrieved.DATA_STATUS_CODE);
+			ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + added.DATA_STATUS_CODE);
 
-			foreach (LogisticException e in retrieved.Exceptions)
+			foreach (LogisticException e in added.Exceptions)
 			{
 				ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + e.Name + " - " + e.Logistic + " - " + e.Refx);
 			}
 
-			ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + retrieved.Exceptions.Count);
+			ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + added.Exceptions.Count);
 
-			if (retrieved.Exceptions.Count == 0) 
+			if (added.Exceptions.Count == 0) 
 			{
 				Trans.Commit();
 
-				_UID02167AV.Entity = retrieved;
+				_UID02167AV.Entity = added;
 				_UID02167AV.ZZVIEW_STATUS_CODE = _UID02167AV.ZZEventStatus;
 				_UID02167AV.ZZVIEW_STAGEU_CODE = _UID02167AV.ZZEventStage;
 			}
 
-			_UID02167AV.Exceptions = retrieved.Exceptions;
+			_UID02167AV.Exceptions = added.Exceptions;
 		}
 
 		public override void OnDelete() 
